@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class MultiResGameObject : MonoBehaviour {
+
+	public bool MultiresPosition=true;
+	public bool MultiresScale=true;
+	// Use this for initialization
+	void Start () {
+		
+		
+		float width=Screen.width;
+		float height=Screen.height;
+	
+		float m_xScale=transform.localScale.x;
+		float m_yScale=transform.localScale.y;
+		
+	
+		
+		// Rescales from an 800x480 layout. At 1280x720 the factor is 0.6 * 1.778 = 1.067, so an x
+		// scale of 1 becomes about 1.07.
+		float ResX=(m_xScale * (float)480/(float)800) * ((float)width/(float)height);
+		float ResY=(m_yScale * (float)800/(float)480) * ((float)width/(float)height);
+		if(MultiresScale==true)
+		{
+		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);
+		}
+	
+		
+	    if(MultiresPosition==true)
+		{
+		// Only x position is scaled, by the same factor; y and z stay unchanged.
+		float ResXPosition=(transform.localPosition.x  * (float)480/(float)800) * ((float)width/(float)height);
+	    transform.localPosition=new Vector3(ResXPosition,transform.localPosition.y,transform.localPosition.z);
+		}
+		
+		
+		  
+		
+	 
+	
+	}
+	
+
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class MultiresolutionObject : MonoBehaviour {
+	private SpriteRenderer  render;
+	public float x;
+	public float y;
+	 void Start ()
+	{
+		
+		// Landscape is forced here, before the screen size is read for scaling.
+		Screen.orientation=ScreenOrientation.Landscape;
+		
+	    render=(SpriteRenderer)GetComponent<SpriteRenderer>().renderer;
+		
+		Vector3  rend=Camera.main.WorldToScreenPoint(render.transform.localScale);
+		float width=Screen.width;
+		float height=Screen.height;
+	
+		float m_xScale=transform.localScale.x;
+		float m_yScale=transform.localScale.y;
+		
+		// Factor is 0.6 times the aspect ratio. At 800x480 it is exactly 1 (0.6 * 1.667), so the
+		// design size is kept.
+		float ResX=(m_xScale * (float)480/(float)800) * ((float)width/(float)height);
+		float ResXm=(m_xScale * (float)480/(float)800) * ((float)height/(float)width);
+		float ResY=(m_xScale * (float)800/(float)480) * ((float)width/(float)height);
+		float ResYm=(m_xScale * (float)800/(float)480) * ((float)height/(float)width);
+		float ResY2=(m_yScale * (float)480/(float)800) * ((float)height/(float)width);
+		float ResYm2=(m_yScale * (float)480/(float)800) * ((float)width/(float)height);
+		float ResY3=(m_yScale * (float)800/(float)480) * ((float)height/(float)width);
+		float ResYm3=(m_yScale * (float)800/(float)480) * ((float)width/(float)height);
+		
+		// Only the x scale is applied; y and z keep their editor values.
+		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);
+		
+		float ResXPosition=(transform.localPosition.x  * (float)480/(float)800) * ((float)width/(float)height);
+	    transform.localPosition=new Vector3(ResXPosition,transform.localPosition.y,transform.localPosition.z);
+	}
+	
+	
+	/// <summary>
+	/// Multiplies the local x position by the same factor each call, so calling it twice on one
+	/// object scales it twice.
+	/// </summary>
+	public static void MultiScaleX(GameObject obj)
+	{
+	
+	 float ResXPosition=(obj.transform.localPosition.x  * (float)480/(float)800) * ((float)Screen.width/(float)Screen.height);
+	    obj.transform.localPosition=new Vector3(ResXPosition,obj.transform.localPosition.y,obj.transform.localPosition.z);
+	
+	}
+}
