@@ -433,11 +433,12 @@ public class CarController : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Called through SendMessage by Detection1, so the name must not change.
+	/// Called through SendMessage with the level's end reason (1 parked, 2 time up, 3 crash), so the
+	/// name must not change. Any reason ends the car's input.
 	/// </summary>
-	void SetGameOverWithCrash(bool val)
+	void SetGameOverWithCrash(int reason)
 	{
-		isGameOver = val;
+		isGameOver = true;
 	}
 	bool isTouchDown()
 	{

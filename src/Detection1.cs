@@ -12,8 +12,8 @@ public class Detection1 : MonoBehaviour {
 			// Detect allows only one crash message per contact, until the collision exits.
 			if(contact.thisCollider.tag == "Collider" && !Detect)
 			{
-				// Sends 3, which CarController's SetGameOverWithCrash takes as a bool, so the
-				// receiver must match.
+				// Sends 3, the crash reason, which GamePlayScript's and CarController's
+				// SetGameOverWithCrash take as an int.
 				GameObject.FindGameObjectWithTag("GamePlay").SendMessage("SetGameOverWithCrash",3);
 				Detect = true;
 				Debug.Log ("lifr detected");

@@ -28,6 +28,8 @@ public class Parkingstrategy : MonoBehaviour {
 	void Update () {
 		
 		arrow.LookAt(target.transform);
+		// arrow.cs turns the arrow flat towards the same target, the current one.
+		arrow.GetComponent<arrow>().target=target.transform;
 		currentRaydirection=transform.TransformDirection(-Vector3.up);
 		// Ray straight down, up to 20 units, finds which named parking pad the car is on.
 		if(Physics.Raycast(transform.position,currentRaydirection, out hit,20f))
