@@ -93,11 +93,18 @@ public static class PlayScene {
 	}
 
 	/// <summary>
+	/// Where an object seen by hcamera lies on the screen.
+	/// </summary>
+	public static Vector3 OnScreen(string name) {
+		var hcamera = Camera.allCameras.First(c => c.name == "hcamera");
+		return hcamera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+	}
+
+	/// <summary>
 	/// Presses the mouse on an object seen by hcamera for one frame, then releases it for one.
 	/// </summary>
 	public static void Tap(string name, Action whileHeld = null) {
-		var hcamera = Camera.allCameras.First(c => c.name == "hcamera");
-		Input.mousePosition = hcamera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		Input.mousePosition = OnScreen(name);
 		Input.mouseHeld = true;
 		Engine.Frame();
 		whileHeld?.Invoke();

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -53,14 +52,13 @@ public class PlaySceneTests : EngineTest {
 	public void TouchesWorkThePedalsOnADevice() {
 		Application.platform = RuntimePlatform.Android;
 		Engine.Frame();
-		var hcamera = Camera.allCameras.First(c => c.name == "hcamera");
-		Input.touches = new[] { new Touch { position = hcamera.WorldToScreenPoint(Find("Gas").transform.position), phase = TouchPhase.Began } };
+		Input.touches = new[] { new Touch { position = PlayScene.OnScreen("Gas"), phase = TouchPhase.Began } };
 		Engine.Frame();
 		Assert.Equal(new float[] { 18, 18, 18, 18 }, Motor());
 		Input.touches = new Touch[0];
 		Engine.Frame();
 		Assert.Equal(new float[4], Motor());
-		Input.touches = new[] { new Touch { position = hcamera.WorldToScreenPoint(Find("Break").transform.position), phase = TouchPhase.Began } };
+		Input.touches = new[] { new Touch { position = PlayScene.OnScreen("Break"), phase = TouchPhase.Began } };
 		Engine.Frame();
 		Assert.Equal(new float[] { 100, 100, 100, 100 }, Brake());
 	}
@@ -68,7 +66,7 @@ public class PlaySceneTests : EngineTest {
 	[Fact]
 	public void NoInputBeforeTheLevelStarts() {
 		// Where CarController's Start puts the gas pedal.
-		Input.mousePosition = Camera.allCameras.First(c => c.name == "hcamera").WorldToScreenPoint(Find("Gas").transform.position);
+		Input.mousePosition = PlayScene.OnScreen("Gas");
 		Input.mousePosition.x = Screen.width - Utils.getX(70);
 		Input.mouseHeld = true;
 		Engine.Frame();
