@@ -64,9 +64,7 @@ public static class PlayScene {
 		strategy.target = Make("target", new Vector3(8, 1, 24), Vector3.one);
 		strategy.Target2 = Make("Target2", new Vector3(38, 1, 44), Vector3.one);
 		strategy.Parkingtarget = Make("Parkingtarget", new Vector3(8, 1, 64), Vector3.one);
-		var arrow = Make("arrow", new Vector3(0, 3, 0), Vector3.one).AddComponent<arrow>();
-		arrow.target = strategy.target.transform;
-		strategy.arrow = arrow.transform;
+		strategy.arrow = Make("arrow", new Vector3(0, 3, 0), Vector3.one).AddComponent<arrow>().transform;
 
 		strategy.Bride = Make("Bride", new Vector3(6, 0, 20), Vector3.one);
 		strategy.bride2 = Make("bride1", new Vector3(36, 0, 40), Vector3.one, false);
