@@ -33,10 +33,9 @@ public static class PlayScene {
 		Sprite<Transform>("gear", new Vector3(1006, 3, 0));
 		var cameraButton = Sprite<Transform>("CameraButton", new Vector3(994, 3, 0)).gameObject;
 
-		var pads = new[] { new Vector3(0, 0, 20), new Vector3(30, 0, 40), new Vector3(0, 0, 60) };
-		var parking = Make("PArking", pads[0], new Vector3(4, 0.2f, 4));
-		var parking1 = Make("PArking1", pads[1], new Vector3(4, 0.2f, 4), false);
-		var parking3 = Make("PArking3", pads[2], new Vector3(4, 0.2f, 4), false);
+		var parking = Make("PArking", new Vector3(0, 0, 20), new Vector3(4, 0.2f, 4));
+		var parking1 = Make("PArking1", new Vector3(30, 0, 40), new Vector3(4, 0.2f, 4), false);
+		var parking3 = Make("PArking3", new Vector3(0, 0, 60), new Vector3(4, 0.2f, 4), false);
 		foreach (var pad in new[] { parking, parking1, parking3 }) pad.AddComponent<Collider>();
 
 		var car = Make("taxi1", new Vector3(0, 1, 0), new Vector3(2, 1, 4));
@@ -121,6 +120,15 @@ public static class PlayScene {
 		float yaw = (float)(Math.Atan2(toTarget.x, toTarget.z) * 180 / Math.PI);
 		car.transform.rotation = Quaternion.Euler(0, yaw - 26.5f, 0);
 	}
+
+	/// <summary>
+	/// Runs frames until the bride's walk hides her, 400 at most; returns how many ran.
+	/// </summary>
+	public static int WalkOver(GameObject bride) {
+		int frames = 0;
+		for (; bride.activeSelf && frames < 400; frames++) Engine.Frame();
+		return frames;
+	}
 }
 
 public static class Program {
@@ -143,9 +151,7 @@ public static class Program {
 		PlayScene.Park(car, pad);
 		Engine.Frame();
 		Show("on " + pad);
-		int frames = 0;
-		for (; bride.activeSelf; frames++) Engine.Frame();
-		Show(bride.name + " walked " + frames + " more frames");
+		Show(bride.name + " walked " + PlayScene.WalkOver(bride) + " more frames");
 	}
 
 	public static void Main() {

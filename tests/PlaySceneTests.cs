@@ -20,10 +20,6 @@ public class PlaySceneTests : EngineTest {
 	float[] Brake() { return wheels.Select(w => w.brakeTorque).ToArray(); }
 	static GameObject Find(string name) { return GameObject.Find(name); }
 
-	static void WalkOver(GameObject bride) {
-		for (int frames = 0; bride.activeSelf && frames < 400; frames++) Engine.Frame();
-	}
-
 	[Fact]
 	public void PedalsDriveTheWheels() {
 		Engine.Frame();
@@ -98,7 +94,7 @@ public class PlaySceneTests : EngineTest {
 		Assert.Same(strategy.Bride.transform, follow.target);
 		Engine.Frames(98);
 		Assert.True(strategy.Bride.activeSelf);
-		WalkOver(strategy.Bride);
+		PlayScene.WalkOver(strategy.Bride);
 		Assert.Same(car.transform, follow.target);
 		Assert.Null(Find("PArking"));
 		Assert.NotNull(Find("PArking1"));
@@ -109,7 +105,7 @@ public class PlaySceneTests : EngineTest {
 		Assert.Same(strategy.bride2.transform, follow.target);
 		Engine.Frames(298);
 		Assert.True(strategy.bride2.activeSelf);
-		WalkOver(strategy.bride2);
+		PlayScene.WalkOver(strategy.bride2);
 		Assert.Equal(49, strategy.bride2.transform.position.z, 0);
 		Assert.NotNull(Find("PArking3"));
 		Assert.Equal(Parkingstrategy.BrideMove.parking, Parkingstrategy.BM);
