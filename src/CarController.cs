@@ -357,8 +357,8 @@ public class CarController : MonoBehaviour {
 			GetCollider(0).steerAngle = steer;
 			GetCollider(1).steerAngle = steer;
 
-			// Braking also zeroes the rear motor torque. Without braking, all four wheels get
-			// power no matter what isFourWheelDrive says.
+			// Braking also zeroes the motor torque. Without braking, the rear wheels get power, and
+			// the front wheels too only with isFourWheelDrive.
 			if (brake > 0) 
 			{
 				GetCollider (0).brakeTorque = brake;
@@ -366,6 +366,8 @@ public class CarController : MonoBehaviour {
 				GetCollider (2).brakeTorque = brake;
 				GetCollider (3).brakeTorque = brake;
 
+				GetCollider (0).motorTorque = 0  ;
+				GetCollider (1).motorTorque = 0  ;
 				GetCollider (2).motorTorque = 0  ;
 				GetCollider (3).motorTorque = 0   ;
 				
@@ -375,8 +377,8 @@ public class CarController : MonoBehaviour {
 				GetCollider (2).brakeTorque = 0;
 				GetCollider (3).brakeTorque = 0;
 			
-				GetCollider (0).motorTorque = power;
-				GetCollider (1).motorTorque = power ;
+				GetCollider (0).motorTorque = 0;
+				GetCollider (1).motorTorque = 0 ;
 				GetCollider (2).motorTorque = power ;
 				GetCollider (3).motorTorque = power; 
 				

@@ -32,8 +32,8 @@ public class mytimer : MonoBehaviour {
 		TimerObject.GetComponent<TextMesh>().text=restseconds.ToString();
 		
 	 }
-	 // With levelTime 0 the game ends on the first frame.
-	 if(restseconds==0)
+	 // With levelTime 0 the game ends on the first frame; the message is sent once.
+	 if(Stoptimer && restseconds==0)
 	 {
 	   GamePlayScript.isGameOver=true;
 	    GameObject GamePlat= GameObject.FindGameObjectWithTag ("GamePlay");

@@ -22,13 +22,13 @@ public class suspension : MonoBehaviour {
 	 // the wheel.
 	 if(Physics.Raycast(Wheel.transform.position,-Wheel.transform.up,out hit,Wheel.suspensionDistance + Radius))
 	 {   postion=hit.point+Wheel.transform.up*suspensiondistance;
-	      Debug.DrawRay(transform.position,hit.point,Color.red);
+	      Debug.DrawRay(transform.position,hit.point-transform.position,Color.red);
 		 Debug.Log("hit");
 	 }
 	 else
 	 {
 	 postion=Wheel.transform.position-Wheel.transform.up*(suspensiondistanceup);
-	     Debug.DrawRay(transform.position,hit.point,Color.red);
+	     Debug.DrawRay(transform.position,-Wheel.transform.up*(Wheel.suspensionDistance + Radius),Color.red);
 	 Debug.Log("not hitting");
 	 }
 		WheelMesh.position=postion;

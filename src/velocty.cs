@@ -18,6 +18,6 @@ public class velocty : MonoBehaviour {
 	
 	void OnTriggerEnter()
 	{ 
-	 gameObject.transform.localRotation=  Quaternion.Slerp(transform.rotation,Quaternion.Euler(0,90,0),Time.deltaTime);
+	 gameObject.transform.rotation=  Quaternion.Euler(0,90,0);
 	}
 }

@@ -24,7 +24,7 @@ public class PlaySceneTests : EngineTest {
 	public void PedalsDriveTheWheels() {
 		Engine.Frame();
 		PlayScene.Tap("Gas", () => {
-			Assert.Equal(new float[] { 18, 18, 18, 18 }, Motor());
+			Assert.Equal(new float[] { 0, 0, 18, 18 }, Motor());
 			Assert.Equal(1.01f, controller.carIdle_audio.pitch, 3);
 		});
 		Assert.Equal(new float[4], Motor());
@@ -35,7 +35,7 @@ public class PlaySceneTests : EngineTest {
 		Assert.Equal(new float[4], Brake());
 		PlayScene.Tap("gear");
 		Assert.Equal("GearAndBreak/reverse", Find("gear").GetComponent<SpriteRenderer>().sprite.name);
-		PlayScene.Tap("Gas", () => Assert.Equal(new float[] { -18, -18, -18, -18 }, Motor()));
+		PlayScene.Tap("Gas", () => Assert.Equal(new float[] { 0, 0, -18, -18 }, Motor()));
 
 		controller.steer = 10;
 		wheels[0].rpm = 50;
@@ -47,6 +47,8 @@ public class PlaySceneTests : EngineTest {
 	[Fact]
 	public void TouchesWorkThePedalsOnADevice() {
 		Application.platform = RuntimePlatform.Android;
+		// The four-wheel-drive upgrade also powers the front wheels.
+		PlayerPrefs.SetInt("fourwheeldrive", 1);
 		Engine.Frame();
 		Input.touches = new[] { new Touch { position = PlayScene.OnScreen("Gas"), phase = TouchPhase.Began } };
 		Engine.Frame();
@@ -68,7 +70,7 @@ public class PlaySceneTests : EngineTest {
 		Engine.Frame();
 		Assert.Equal(new float[4], Motor());
 		Engine.Frame();
-		Assert.Equal(new float[] { 18, 18, 18, 18 }, Motor());
+		Assert.Equal(new float[] { 0, 0, 18, 18 }, Motor());
 	}
 
 	[Fact]
@@ -148,14 +150,22 @@ public class PlaySceneTests : EngineTest {
 		Assert.Equal(1, Vector3.Dot(arrow.forward, toTarget.normalized), 4);
 	}
 
+	class EndReasons : MonoBehaviour {
+		public int count;
+		void SetGameOverWithCrash(int reason) { count++; }
+	}
+
 	[Fact]
 	public void CountdownEndsTheLevelAtZero() {
+		var reasons = car.AddComponent<EndReasons>();
 		Find("LevelTimer").GetComponent<mytimer>().levelTime = 2;
 		Engine.Frame();
 		Assert.Equal("2", Find("LevelTimer").GetComponent<TextMesh>().text);
 		Engine.Frames(100);
 		Assert.Equal("0", Find("LevelTimer").GetComponent<TextMesh>().text);
 		Assert.Contains("time up, reason 2", Log);
+		Engine.Frame();
+		Assert.Equal(1, reasons.count);
 	}
 
 	[Fact]

@@ -61,7 +61,7 @@ public class ScriptTests : EngineTest {
 		Engine.Frame();
 		AssertNear(new Vector3(-0.6f, -0.8f, 0), body.velocity);
 		o.SendMessage("OnTriggerEnter", o.AddComponent<Collider>());
-		Assert.Equal(Quaternion.Slerp(Quaternion.identity, Quaternion.Euler(0, 90, 0), Engine.Step), o.transform.rotation);
+		Assert.Equal(Quaternion.Euler(0, 90, 0), o.transform.rotation);
 	}
 
 	[Fact]
