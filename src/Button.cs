@@ -17,7 +17,7 @@ public class Button : MonoBehaviour {
 
 	void Start(){
 		Screen.orientation=ScreenOrientation.LandscapeLeft;
-		render = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = this.gameObject.GetComponent<SpriteRenderer>();
 	}
 	void Update (){
 		if(!MainMenuSceneScript.disableButtons)

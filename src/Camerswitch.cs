@@ -22,7 +22,7 @@ public class Camerswitch : MonoBehaviour
     {
 		// The cycle always starts at Away, whatever the scene's camera was set to.
 		cv = CameraViews.Away;
-        smoothfollow = (SmoothFollow)GameObject.Find("Main Camera").GetComponent("SmoothFollow");
+        smoothfollow = GameObject.Find("Main Camera").GetComponent<SmoothFollow>();
         Moveobject = GameObject.FindGameObjectWithTag("pivot");
 	}
     void Update()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Drives the car from on-screen gas, brake and gear sprites. It handles mouse input in the editor
@@ -40,7 +39,7 @@ public class CarController : MonoBehaviour {
 	public float totalRotation = 0 ;
 	private bool reachedMaxRotation;
 	private bool isMouseUp;
-	int platform ;
+	RuntimePlatform platform ;
 	public int i;
 	public GameObject backlights;
 	RaycastHit hit;
@@ -83,9 +82,8 @@ public class CarController : MonoBehaviour {
 		isForwardGear = true;
 		apply_gas = false ;
 		apply_brakes = false;
-		// Stored as an int and compared by casting RuntimePlatform.
-		platform = Convert.ToInt32(Application.platform);
-		carscript = (CarController)transform.GetComponent ("CarController");
+		platform = Application.platform;
+		carscript = transform.GetComponent<CarController>();
 		flag = false;
 		isGameStart = false;
 
@@ -166,7 +164,7 @@ public class CarController : MonoBehaviour {
 
 			if(touchcount == 0 )
 			{
-					if (platform == (int) RuntimePlatform.Android || platform == (int)RuntimePlatform.IPhonePlayer){
+					if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer){
 
 					power = 0;
 						brake = 0.0f;
@@ -179,7 +177,7 @@ public class CarController : MonoBehaviour {
 			touchDown = false;
 				// Editor branch: gas works while the button is held, brake only on the press, and
 				// release on either clears both.
-				if (platform == (int) RuntimePlatform.OSXEditor || platform == (int)RuntimePlatform.WindowsEditor) {
+				if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor) {
 						
 						ray = hcamera.ScreenPointToRay (Input.mousePosition);
 						if (Physics.Raycast (ray, out hit)) {

@@ -18,8 +18,8 @@ public class MultiResGameObject : MonoBehaviour {
 		
 		// Rescales from an 800x480 layout. At 1280x720 the factor is 0.6 * 1.778 = 1.067, so an x
 		// scale of 1 becomes about 1.07.
-		float ResX=(m_xScale * (float)480/(float)800) * ((float)width/(float)height);
-		float ResY=(m_yScale * (float)800/(float)480) * ((float)width/(float)height);
+		float ResX=(m_xScale * 480f/800f) * (width/height);
+		float ResY=(m_yScale * 800f/480f) * (width/height);
 		if(MultiresScale==true)
 		{
 		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);
@@ -29,7 +29,7 @@ public class MultiResGameObject : MonoBehaviour {
 	    if(MultiresPosition==true)
 		{
 		// Only x position is scaled, by the same factor; y and z stay unchanged.
-		float ResXPosition=(transform.localPosition.x  * (float)480/(float)800) * ((float)width/(float)height);
+		float ResXPosition=(transform.localPosition.x  * 480f/800f) * (width/height);
 	    transform.localPosition=new Vector3(ResXPosition,transform.localPosition.y,transform.localPosition.z);
 		}
 		

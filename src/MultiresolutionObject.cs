@@ -10,7 +10,7 @@ public class MultiresolutionObject : MonoBehaviour {
 		// Landscape is forced here, before the screen size is read for scaling.
 		Screen.orientation=ScreenOrientation.Landscape;
 		
-	    render=(SpriteRenderer)GetComponent<SpriteRenderer>().renderer;
+	    render=GetComponent<SpriteRenderer>();
 		
 		Vector3  rend=Camera.main.WorldToScreenPoint(render.transform.localScale);
 		float width=Screen.width;
@@ -21,19 +21,19 @@ public class MultiresolutionObject : MonoBehaviour {
 		
 		// Factor is 0.6 times the aspect ratio. At 800x480 it is exactly 1 (0.6 * 1.667), so the
 		// design size is kept.
-		float ResX=(m_xScale * (float)480/(float)800) * ((float)width/(float)height);
-		float ResXm=(m_xScale * (float)480/(float)800) * ((float)height/(float)width);
-		float ResY=(m_xScale * (float)800/(float)480) * ((float)width/(float)height);
-		float ResYm=(m_xScale * (float)800/(float)480) * ((float)height/(float)width);
-		float ResY2=(m_yScale * (float)480/(float)800) * ((float)height/(float)width);
-		float ResYm2=(m_yScale * (float)480/(float)800) * ((float)width/(float)height);
-		float ResY3=(m_yScale * (float)800/(float)480) * ((float)height/(float)width);
-		float ResYm3=(m_yScale * (float)800/(float)480) * ((float)width/(float)height);
+		float ResX=(m_xScale * 480f/800f) * (width/height);
+		float ResXm=(m_xScale * 480f/800f) * (height/width);
+		float ResY=(m_xScale * 800f/480f) * (width/height);
+		float ResYm=(m_xScale * 800f/480f) * (height/width);
+		float ResY2=(m_yScale * 480f/800f) * (height/width);
+		float ResYm2=(m_yScale * 480f/800f) * (width/height);
+		float ResY3=(m_yScale * 800f/480f) * (height/width);
+		float ResYm3=(m_yScale * 800f/480f) * (width/height);
 		
 		// Only the x scale is applied; y and z keep their editor values.
 		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);
 		
-		float ResXPosition=(transform.localPosition.x  * (float)480/(float)800) * ((float)width/(float)height);
+		float ResXPosition=(transform.localPosition.x  * 480f/800f) * (width/height);
 	    transform.localPosition=new Vector3(ResXPosition,transform.localPosition.y,transform.localPosition.z);
 	}
 	
@@ -45,7 +45,7 @@ public class MultiresolutionObject : MonoBehaviour {
 	public static void MultiScaleX(GameObject obj)
 	{
 	
-	 float ResXPosition=(obj.transform.localPosition.x  * (float)480/(float)800) * ((float)Screen.width/(float)Screen.height);
+	 float ResXPosition=(obj.transform.localPosition.x  * 480f/800f) * ((float)Screen.width/Screen.height);
 	    obj.transform.localPosition=new Vector3(ResXPosition,obj.transform.localPosition.y,obj.transform.localPosition.z);
 	
 	}

@@ -14,7 +14,7 @@ public class Utils  {
 	 public static float percX(float valX)
 	{
 	  float  scaleValX = valX / 800.00f * 100f;
-      return (float)((scaleValX) / 100.00f*Screen.width);	
+      return scaleValX / 100.00f*Screen.width;	
 	}
 	
 	 /// <summary>
@@ -23,19 +23,19 @@ public class Utils  {
 	 public static float percY(float valY)
 	{
 	  float  scaleValY = valY / 480.00f*100f;
-      return (float)((scaleValY) / 100.00f*Screen.height);	
+      return scaleValY / 100.00f*Screen.height;	
 	}
 	
 	  public static float getX(float valX) 
 	{
 			  float scaleValX = valX /800.00f * 100;
-			    return (float)((scaleValX) / 100.00f*Screen.width);
+			    return scaleValX / 100.00f*Screen.width;
 	 }
 	 
 	  public static float getY(float valY) 
 	{
 			   float scaleValY = valY /480.00f * 100;
-			   return (float)((scaleValY) / 100.00f*Screen.height);
+			   return scaleValY / 100.00f*Screen.height;
 	 } 
 	 
 	 public bool isBackKeyPressed() {

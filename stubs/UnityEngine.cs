@@ -122,10 +122,6 @@ namespace UnityEngine {
 			return components.OfType<T>().FirstOrDefault();
 		}
 
-		public Component GetComponent(string type) {
-			return components.FirstOrDefault(c => c.GetType().Name == type);
-		}
-
 		/// <summary>
 		/// Calls the named method on every behaviour of the object, with the value where the method
 		/// takes one. A message nobody receives, or a value its parameter cannot take, throws.
@@ -152,9 +148,7 @@ namespace UnityEngine {
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 	}
 
 	public class MonoBehaviour : Component {
@@ -313,9 +307,7 @@ namespace UnityEngine {
 		public void Play() { isPlaying = true; }
 	}
 
-	public class Renderer : Component {}
-
-	public class SpriteRenderer : Renderer {
+	public class SpriteRenderer : Component {
 		public Sprite sprite;
 	}
 
