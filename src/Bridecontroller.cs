@@ -48,10 +48,10 @@ public class Bridecontroller : MonoBehaviour {
 	//Sets The target of SmoothFollw script to car instead of bride
 	private void resetTarget()
 	{
-		GameObject.Find("Main Camera").gameObject.GetComponent<SmoothFollow>().SetTarget(GameObject.Find("taxi1").transform);
-		GameObject.Find("taxi1").gameObject.GetComponent<Rigidbody>().isKinematic=false;
+		GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(GameObject.Find("taxi1").transform);
+		GameObject.Find("taxi1").GetComponent<Rigidbody>().isKinematic=false;
 		parking.SetActive(false);
-		GameObject.Find("Main Camera").gameObject.GetComponent<SmoothFollow>().SetCameraMoveFalse();
+		GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetCameraMoveFalse();
 		ControllerCAmera.gameObject.SetActive(true);
 		// Each walk moves the bride stage on: Arrive goes to Destination, and Destination goes to
 		// parking. Any other stage only gives the car back and hides the bride.

@@ -35,7 +35,7 @@ public class Camerswitch : MonoBehaviour
 		// one view per tap.
 		if (Physics.Raycast(ray, out hit)&& Input.GetMouseButtonDown(0))
 		{
-			if (hit.collider.gameObject == CameraButton.gameObject)
+			if (hit.collider.gameObject == CameraButton)
 			{
 				switch (cv)
 				{

@@ -119,7 +119,7 @@ public class CarController : MonoBehaviour {
 
 		sound_carIdle = (AudioClip)Resources.Load ("Sounds/Car Idle",typeof(AudioClip));
 		handleTexture = (Texture2D)Resources.Load ("handle",typeof(Texture2D));
-		carIdle_audio =  this.transform.gameObject.AddComponent<AudioSource>();
+		carIdle_audio =  gameObject.AddComponent<AudioSource>();
 		carIdle_audio.clip = sound_carIdle;
 		
 		carIdle_audio.playOnAwake = false;
@@ -249,7 +249,6 @@ public class CarController : MonoBehaviour {
 						}
 				} else {
 			       
-						bool touchdown = false;
 						// First pass: starts and ends of touches set the pedal state, so several
 						// fingers can work the pedals at once.
 						for (;i<touchcount && !isGameOver;i++){
@@ -350,7 +349,7 @@ public class CarController : MonoBehaviour {
 
 
 			// With enginePower 30, full gas gives motor torque of plus or minus 18.
-			power = power * enginePower * 1.0F;
+			power = power * enginePower;
 
 			GetCollider(0).steerAngle = steer;
 			GetCollider(1).steerAngle = steer;

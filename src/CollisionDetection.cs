@@ -21,7 +21,6 @@ public class CollisionDetection : MonoBehaviour {
 				// at the first match.
 				if(contact.thisCollider.tag == "Collider")
 				{
-					GameObject bplayScript = GameObject.FindGameObjectWithTag("GamePlay");
 					isCollideEnter = true;
 					break;
 				}
@@ -45,7 +44,6 @@ public class CollisionDetection : MonoBehaviour {
 		}
 		// isCollided is set once on entering a tagged contact and cleared when the tag goes away.
 		if (tag && !isCollided) {
-			GameObject MainCam = GameObject.FindGameObjectWithTag("GamePlay");
 					isCollided = true;
 		}
 		else if(!tag)

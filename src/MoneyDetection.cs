@@ -11,9 +11,7 @@ public class MoneyDetection : MonoBehaviour {
 			foreach (ContactPoint contact in collision.contacts){
 				if(contact.thisCollider.tag =="Collider" || contact.otherCollider.tag =="Collider")
 				{
-					GameObject GamePlat= GameObject.FindGameObjectWithTag ("GamePlay");
-					GamePlayScript GSc=GamePlat.GetComponent<GamePlayScript>();
-					GSc.DetectionMoney();
+					GameObject.FindGameObjectWithTag ("GamePlay").GetComponent<GamePlayScript>().DetectionMoney();
 					break;
 				}
 				

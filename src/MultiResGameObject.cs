@@ -12,14 +12,12 @@ public class MultiResGameObject : MonoBehaviour {
 		float height=Screen.height;
 	
 		float m_xScale=transform.localScale.x;
-		float m_yScale=transform.localScale.y;
 		
 	
 		
 		// Rescales from an 800x480 layout. At 1280x720 the factor is 0.6 * 1.778 = 1.067, so an x
 		// scale of 1 becomes about 1.07.
 		float ResX=(m_xScale * 480f/800f) * (width/height);
-		float ResY=(m_yScale * 800f/480f) * (width/height);
 		if(MultiresScale==true)
 		{
 		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);

@@ -12,23 +12,14 @@ public class MultiresolutionObject : MonoBehaviour {
 		
 	    render=GetComponent<SpriteRenderer>();
 		
-		Vector3  rend=Camera.main.WorldToScreenPoint(render.transform.localScale);
 		float width=Screen.width;
 		float height=Screen.height;
 	
 		float m_xScale=transform.localScale.x;
-		float m_yScale=transform.localScale.y;
 		
 		// Factor is 0.6 times the aspect ratio. At 800x480 it is exactly 1 (0.6 * 1.667), so the
 		// design size is kept.
 		float ResX=(m_xScale * 480f/800f) * (width/height);
-		float ResXm=(m_xScale * 480f/800f) * (height/width);
-		float ResY=(m_xScale * 800f/480f) * (width/height);
-		float ResYm=(m_xScale * 800f/480f) * (height/width);
-		float ResY2=(m_yScale * 480f/800f) * (height/width);
-		float ResYm2=(m_yScale * 480f/800f) * (width/height);
-		float ResY3=(m_yScale * 800f/480f) * (height/width);
-		float ResYm3=(m_yScale * 800f/480f) * (width/height);
 		
 		// Only the x scale is applied; y and z keep their editor values.
 		transform.localScale=new Vector3(ResX,transform.localScale.y,transform.localScale.z);

@@ -56,8 +56,7 @@ public class Parkingstrategy : MonoBehaviour {
 					// and Mediaperson starts flashing.
 					bride2.SetActive(true);
 					setTarget();
-					Bridecontroller bride1Controller=GameObject.Find("bride1").GetComponent<Bridecontroller>();
-					bride1Controller.SetBrideToMove(3.0f);
+					GameObject.Find("bride1").GetComponent<Bridecontroller>().SetBrideToMove(3.0f);
 					SetCarSettings();
 					InitializeForCarParking();
 				
@@ -66,8 +65,7 @@ public class Parkingstrategy : MonoBehaviour {
 				{
 					// BM moves to none first, so the game-over message is sent only once.
 					BM=BrideMove.none;
-					GameObject GamePlat= GameObject.FindGameObjectWithTag ("GamePlay");
-	                GamePlat.SendMessage("SetGameOverWithCrash",1);
+					GameObject.FindGameObjectWithTag ("GamePlay").SendMessage("SetGameOverWithCrash",1);
 				}
 			}
 		   
@@ -81,9 +79,7 @@ public class Parkingstrategy : MonoBehaviour {
 	{
 	    Vector3 MyForward=transform.TransformDirection(Vector3.forward);
 		Vector3 ToOther=(targetedObject-transform.localPosition).normalized;
-		float dirNum = Vector3.Dot (MyForward, ToOther);
-		
-		return dirNum;
+		return Vector3.Dot (MyForward, ToOther);
 	}
 	
 	

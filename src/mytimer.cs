@@ -36,8 +36,7 @@ public class mytimer : MonoBehaviour {
 	 if(Stoptimer && restseconds==0)
 	 {
 	   GamePlayScript.isGameOver=true;
-	    GameObject GamePlat= GameObject.FindGameObjectWithTag ("GamePlay");
-	    GamePlat.SendMessage("SetGameOverWithCrash",2);
+	    GameObject.FindGameObjectWithTag ("GamePlay").SendMessage("SetGameOverWithCrash",2);
 		Stoptimer=false;
 		
 	 }
