@@ -3,7 +3,7 @@ using UnityEngine;
 public class CollisionDetection : MonoBehaviour {
 	bool isCollided;
 	bool isCollideEnter;
-	bool tag ;
+	bool isColliderContact ;
 	// Use this for initialization
 	void Start () {
 	
@@ -37,16 +37,16 @@ public class CollisionDetection : MonoBehaviour {
 				ContactPoint contact = collision.contacts[i];
 				if(contact.thisCollider.tag == "Collider")
 				{
-					tag = true;
+					isColliderContact = true;
 					break;
 				}
-				tag = false;
+				isColliderContact = false;
 		}
 		// isCollided is set once on entering a tagged contact and cleared when the tag goes away.
-		if (tag && !isCollided) {
+		if (isColliderContact && !isCollided) {
 					isCollided = true;
 		}
-		else if(!tag)
+		else if(!isColliderContact)
 		{
 			isCollided = false;
 		}

@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class wheelRotation : MonoBehaviour {
 
-    private float wheels;
+    private float rpm;
     public Transform[] tyres;
 
 	void Start () {
-        wheels = transform.GetComponent<WheelCollider>().rpm;
+        rpm = transform.GetComponent<WheelCollider>().rpm;
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // WheelCollider rpm times 6 gives degrees per second, so 60 rpm turns the tyres 360
         // degrees each second.
-        wheels = transform.GetComponent<WheelCollider>().rpm;
+        rpm = transform.GetComponent<WheelCollider>().rpm;
         foreach (Transform tyre in tyres)
         {
                 // Every transform in tyres spins at this collider's rate.
-                tyre.Rotate(wheels * 6 * Time.deltaTime, 0, 0);
+                tyre.Rotate(rpm * 6 * Time.deltaTime, 0, 0);
         }
 	}
 }
