@@ -94,18 +94,5 @@ namespace UnityEngine {
 			s = (float)Math.Sqrt(1 + f.z - r.x - u.y) * 2;
 			return new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, s / 4, (r.y - u.x) / s);
 		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Math.Clamp(t, 0, 1);
-			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-			if (dot < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); dot = -dot; }
-			float wa = 1 - t, wb = t;
-			if (dot < 0.9995f) {
-				double angle = Math.Acos(dot), sin = Math.Sin(angle);
-				wa = (float)(Math.Sin((1 - t) * angle) / sin);
-				wb = (float)(Math.Sin(t * angle) / sin);
-			}
-			return new Quaternion(wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w);
-		}
 	}
 }
